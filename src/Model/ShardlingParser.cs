@@ -38,6 +38,7 @@ public class ShardlingParser : Parser {
         // The grammar has no cyclic DFAs, so this initialiser has nothing to set up. The call is
         // kept so the constructor keeps the usual runtime shape.
         InitializeCyclicDFAs();
+        TraceDestination = System.Console.Error;
     }
     
     override public string[] TokenNames {
@@ -366,10 +367,10 @@ public class ShardlingParser : Parser {
             	// The flags come first, then the type, then the name, for example "primary auto
             	// int64 Id".
             	prop = fprop();
-            	followingStackPointer_--;
+            	PopFollow();
             	PushFollow(FOLLOW_ttype_in_field236);
             	type = ttype();
-            	followingStackPointer_--;
+            	PopFollow();
             	// The IDENT token is read before Match so its text is still available after the
             	// token is consumed.
             	ident = (IToken)input.LT(1);
@@ -425,7 +426,7 @@ public class ShardlingParser : Parser {
             			    {
             			    	PushFollow(FOLLOW_field_in_fset270);
             			    	f = field();
-            			    	followingStackPointer_--;
+            			    	PopFollow();
             			    	// Token 26 ';' terminates each field. It is required after the
             			    	// last field as well.
             			    	Match(input, 26, FOLLOW_26_in_fset272);
@@ -475,7 +476,7 @@ public class ShardlingParser : Parser {
             	Match(input, 28, FOLLOW_28_in_table301);
             	PushFollow(FOLLOW_fset_in_table305);
             	fields = fset();
-            	followingStackPointer_--;
+            	PopFollow();
             	Match(input, 29, FOLLOW_29_in_table307);
             			// Built after the closing '}' (29) matches, so a table with an error
             			// anywhere in it comes back null to sys.
@@ -615,7 +616,7 @@ public class ShardlingParser : Parser {
             			    {
             			    	PushFollow(FOLLOW_gtb_in_group414);
             			    	memberTable = gtb();
-            			    	followingStackPointer_--;
+            			    	PopFollow();
             			    	value.Members.Add(memberTable);
             			    
             			    }
@@ -625,7 +626,7 @@ public class ShardlingParser : Parser {
             			    {
             			    	PushFollow(FOLLOW_gqry_in_group427);
             			    	memberQuery = gqry();
-            			    	followingStackPointer_--;
+            			    	PopFollow();
             			    	value.Queries.Add(memberQuery);
             			    
             			    }
@@ -728,7 +729,7 @@ public class ShardlingParser : Parser {
             			    {
             			    	PushFollow(FOLLOW_table_in_sys476);
             			    	t = table();
-            			    	followingStackPointer_--;
+            			    	PopFollow();
             			    	// A table that failed to parse comes back as null and is still
             			    	// added, so Tables can hold null entries.
             			    	value.Tables.Add(t);
@@ -740,7 +741,7 @@ public class ShardlingParser : Parser {
             			    {
             			    	PushFollow(FOLLOW_group_in_sys485);
             			    	shardGroup = group();
-            			    	followingStackPointer_--;
+            			    	PopFollow();
             			    	// Same as tables: a group that failed to parse can be added as
             			    	// null.
             			    	value.Groups.Add(shardGroup);
