@@ -14,10 +14,6 @@ public class ShardlingLexer : Lexer {
         TraceDestination = Console.Error;
     }
 
-    override public string GrammarFileName {
-		get { return "Shardling.g"; }
-    }
-
     // A literal's token type is its index in the parser's tokenNames, or -1 when it has none.
     private static int Literal(string text) {
         return Array.IndexOf(ShardlingParser.tokenNames, "'" + text + "'");
@@ -56,7 +52,7 @@ public class ShardlingLexer : Lexer {
         else if (Literal(((char)c).ToString()) > ShardlingParser.WS) {
             // The one-character literals: '<' '>' ';' '{' '}' ':'
             input.Consume();
-            state.type = Literal(((char)c).ToString());
+            state.type = Literal(Text);
         }
         else {
             // NextToken reports this, skips the character and goes on.

@@ -12,6 +12,17 @@ namespace MassSHARD.Tests
 {
     public class JobTests
     {
+        // Runs the action with stderr captured, and returns what it wrote there.
+        static string StdErr(Action run)
+        {
+            StringWriter e = new StringWriter();
+            TextWriter oldErr = Console.Error;
+            Console.SetError(e);
+            try { run(); }
+            finally { Console.SetError(oldErr); }
+            return e.ToString();
+        }
+
         // Runs the program's own Main on the given Demo.mass text in a fresh folder, which it
         // returns; stdout and stderr are captured.
         static string Start(string demo, out string stdout, out string stderr)
@@ -19,24 +30,21 @@ namespace MassSHARD.Tests
             string dir = Path.Combine(Path.GetTempPath(), "massshard-" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "Demo.mass"), demo);
-            StringWriter o = new StringWriter(), e = new StringWriter();
-            TextWriter oldOut = Console.Out, oldErr = Console.Error;
+            StringWriter o = new StringWriter();
+            TextWriter oldOut = Console.Out;
             string oldDir = Directory.GetCurrentDirectory();
             Console.SetOut(o);
-            Console.SetError(e);
             Directory.SetCurrentDirectory(dir);
             try
             {
-                typeof(Model_System).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+                stderr = StdErr(() => typeof(Model_System).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
             }
             finally
             {
                 Directory.SetCurrentDirectory(oldDir);
                 Console.SetOut(oldOut);
-                Console.SetError(oldErr);
             }
             stdout = o.ToString();
-            stderr = e.ToString();
             return dir;
         }
 
@@ -47,18 +55,9 @@ namespace MassSHARD.Tests
 
         static Model_System Parse(string text, out string stderr)
         {
-            StringWriter e = new StringWriter();
-            TextWriter oldErr = Console.Error;
-            Console.SetError(e);
-            try
-            {
-                return new ShardlingParser(new CommonTokenStream(new ShardlingLexer(new ANTLRStringStream(text)))).sys();
-            }
-            finally
-            {
-                Console.SetError(oldErr);
-                stderr = e.ToString();
-            }
+            Model_System sys = null;
+            stderr = StdErr(() => sys = new ShardlingParser(new CommonTokenStream(new ShardlingLexer(new ANTLRStringStream(text)))).sys());
+            return sys;
         }
 
         [Fact]
@@ -194,21 +193,13 @@ namespace MassSHARD.Tests
 
         static List<string> Tokens(string text, out string stderr)
         {
-            StringWriter e = new StringWriter();
-            TextWriter oldErr = Console.Error;
-            Console.SetError(e);
             List<string> tokens = new List<string>();
-            try
+            stderr = StdErr(() =>
             {
                 ShardlingLexer lexer = new ShardlingLexer(new ANTLRStringStream(text));
                 for (IToken t = lexer.NextToken(); t.Type != ShardlingParser.EOF; t = lexer.NextToken())
                     if (t.Channel != BaseRecognizer.Hidden) tokens.Add(ShardlingParser.tokenNames[t.Type] + " " + t.Text);
-            }
-            finally
-            {
-                Console.SetError(oldErr);
-                stderr = e.ToString();
-            }
+            });
             return tokens;
         }
 
