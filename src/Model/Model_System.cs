@@ -183,11 +183,13 @@ namespace MassSHARD.Model
                 {
                     Gamma.sDriver.WriteLine("\tif($o->" + f.Name + "=='*')");
                     Gamma.sDriver.WriteLine("\t{");
+                    // The guid is stored back in the object, so $obj and the shard routes see it too.
+                    Gamma.sDriver.WriteLine("\t\t$o->" + f.Name + " = $db->guid('" + t.Name + "');");
                     if (f.Properties.Primary)
                     {
                         // For an Auto primary key, the generated guid also becomes $objKey, which
                         // beginPUT uses as the row key.
-                        Gamma.sDriver.WriteLine("\t\t$objKey = SECURE($db->guid('" + t.Name + "'));");
+                        Gamma.sDriver.WriteLine("\t\t$objKey = SECURE($o->" + f.Name + ");");
                         if (n > 0)
                         {
                             Gamma.sDriver.WriteLine("\t\t$sql .= ','.$objKey;");
@@ -199,7 +201,7 @@ namespace MassSHARD.Model
                     }
                     else
                     {
-                        Gamma.sDriver.WriteLine("\t\t$temp = SECURE($db->guid('" + t.Name + "'));");
+                        Gamma.sDriver.WriteLine("\t\t$temp = SECURE($o->" + f.Name + ");");
                         if (n > 0)
                         {
                             Gamma.sDriver.WriteLine("\t\t$sql .= ','.$temp;");
@@ -215,6 +217,8 @@ namespace MassSHARD.Model
                     // Deeper indent so the value write lands inside the emitted else block. The
                     // closing brace is emitted after it, when the field is Auto.
                     sec = "\t\t";
+                    // A given Auto primary key is taken from the object as $objKey, as below.
+                    if (f.Properties.Primary) Gamma.sDriver.WriteLine(sec + "$objKey = $o->" + f.Name + ";");
                 }
                 else 
                 {
@@ -248,11 +252,12 @@ namespace MassSHARD.Model
                 {
                     Gamma.sDriver.WriteLine("\t}");
                 }
-                // $obj collects name=value pairs for every field, using the raw object value
-                // passed through fa1, independent of the SQL escaping above.
+                // $obj collects name=value pairs for every field, separated by ';' as the contract's
+                // constructor reads them, using the object value passed through fa1, independent
+                // of the SQL escaping above.
                 if (n > 0)
                 {
-                    Gamma.sDriver.WriteLine("\t$obj .= '," + f.Name + "='.fa1($o->" + f.Name + ");");
+                    Gamma.sDriver.WriteLine("\t$obj .= ';" + f.Name + "='.fa1($o->" + f.Name + ");");
                 }
                 else
                 {
@@ -297,7 +302,7 @@ namespace MassSHARD.Model
             Gamma.sDriver.WriteLine("function " + Gamma.Namespace + "_NS_" + t.Name + "RowGet($objKey)");
             Gamma.sDriver.WriteLine("{");
             Gamma.sDriver.WriteLine("\t$db = SYSTEM_KIRA_databaseGet();");
-            Gamma.sDriver.WriteLine("\treturn new $db->get('" + t.Name + "',$objKey);");
+            Gamma.sDriver.WriteLine("\treturn new CONTRACT_" + t.Name + "Row($db->get('" + t.Name + "',$objKey));");
             Gamma.sDriver.WriteLine("}");
             // Add the Proxy Function Pointer Class
             Gamma.sDriver.WriteLine("class funptr_" + Gamma.Namespace + "_NS_" + t.Name + "RowGet");

@@ -142,13 +142,14 @@ namespace MassSHARD.Tests
                 "shop.library.php");
             Assert.Contains("class CONTRACT_TRow\n{\n\tpublic $id;\n\tpublic $n;\n\tfunction __construct($s)\n", php);
             Assert.Contains("\t\t$this->id = $a['id'];\n\t\t$this->n = $a['n'];\n", php);
-            Assert.Contains("function shop_NS_TRowGet($objKey)\n", php);
+            Assert.Contains("function shop_NS_TRowGet($objKey)\n{\n\t$db = SYSTEM_KIRA_databaseGet();\n"
+                + "\treturn new CONTRACT_TRow($db->get('T',$objKey));\n}\n", php);
             Assert.Contains("class funptr_shop_NS_TRowGet\n", php);
             Assert.Contains("function shop_NS_TRowPut($o)\n{\n\t$db = SYSTEM_KIRA_databaseGet();\n"
                 + "\t$sql = 'REPLACE INTO `T` (`id`,`n`) VALUES (';\n\t$obj = '';\n\t$objKey = '';\n"
-                + "\tif($o->id=='*')\n\t{\n\t\t$objKey = SECURE($db->guid('T'));\n\t\t$sql .= $objKey;\n\t}\n"
-                + "\telse\n\t{\n\t\t$sql .= SECURE($o->id);\n\t}\n\t$obj .= 'id='.fa1($o->id);\n"
-                + "\t$sql .= ','.SECUREN($o->n);\n\t$obj .= ',n='.fa1($o->n);\n\t$sql .= ');';\n"
+                + "\tif($o->id=='*')\n\t{\n\t\t$o->id = $db->guid('T');\n\t\t$objKey = SECURE($o->id);\n\t\t$sql .= $objKey;\n\t}\n"
+                + "\telse\n\t{\n\t\t$objKey = $o->id;\n\t\t$sql .= SECURE($o->id);\n\t}\n\t$obj .= 'id='.fa1($o->id);\n"
+                + "\t$sql .= ','.SECUREN($o->n);\n\t$obj .= ';n='.fa1($o->n);\n\t$sql .= ');';\n"
                 + "\t$db->beginPUT('T',$objKey,$obj,$sql);\n\t$db->connect('G',$o->id);\n\t$db->connect('H',$o->n);\n"
                 + "\t$db->endPUT();\n}\nclass funptr_shop_NS_TRowPut\n{\n\tpublic function Ev($o)\n\t{\n"
                 + "\t\tshop_NS_TRowPut($o);\n\t}\n}\n", php);
@@ -161,7 +162,7 @@ namespace MassSHARD.Tests
         [InlineData("int32 v", "\t$sql .= ','.SECURE($o->v);")]
         [InlineData("datetime v", "\t$sql .= ','.SECURE($o->v);")]
         [InlineData("primary int v", "\t\t$objKey = $o->v;")]
-        [InlineData("auto int v", "\t\t$temp = SECURE($db->guid('T'));\n\t\t$sql .= ','.$temp;\n")]
+        [InlineData("auto int v", "\t\t$o->v = $db->guid('T');\n\t\t$temp = SECURE($o->v);\n\t\t$sql .= ','.$temp;\n")]
         public void Php_RowPutEscapesByType(string field, string expected)
         {
             Assert.Contains(expected, Output("table T { primary key id; " + field + "; } group G on h { T with id; }", "default.library.php"));
