@@ -39,20 +39,19 @@ namespace MassSHARD.Model
                 }
             }
             // can check in theory
-            bool good = false;
+            bool bad = false;
             if (!foundKey)
             {
                 Console.Error.WriteLine("table:" + t.Name + " has no primary key");
-                // Here "good" means an error was found, and the result below is inverted.
-                good = true;
+                bad = true;
             }
             if (!foundShard)
             {
                 Console.Error.WriteLine("table:" + t.Name + " is not sharded");
-                good = true;
+                bad = true;
             }
             // all good if we didnt find errors
-            return !good;
+            return !bad;
         }
         // Compile Table Driver for Creation, Compares to previously defined Table
         public void CompileTable_CREATE(massTable t, String oldVersion, massTable old, Model_Environment Gamma)
@@ -151,7 +150,7 @@ namespace MassSHARD.Model
         // Compile Table Driver for Put
         public void CompileTable_PUT(massTable t, Model_Environment Gamma)
         {
-            string sec;
+            string indent;
             int n;
             // Add the Driver function
             Gamma.sDriver.WriteLine("function " + Gamma.Namespace + "_NS_"+t.Name+"RowPut($o)");
@@ -176,7 +175,7 @@ namespace MassSHARD.Model
             n = 0;
             foreach (massField f in t.Fields)
             {
-                sec = "\t";
+                indent = "\t";
                 // An Auto field whose incoming value is '*' gets a fresh guid from the database
                 // object. Any other value is written as given, inside the else block emitted here.
                 if (f.Properties.Auto)
@@ -216,9 +215,9 @@ namespace MassSHARD.Model
                     Gamma.sDriver.WriteLine("\t{");
                     // Deeper indent so the value write lands inside the emitted else block. The
                     // closing brace is emitted after it, when the field is Auto.
-                    sec = "\t\t";
+                    indent = "\t\t";
                     // A given Auto primary key is taken from the object as $objKey, as below.
-                    if (f.Properties.Primary) Gamma.sDriver.WriteLine(sec + "$objKey = $o->" + f.Name + ";");
+                    if (f.Properties.Primary) Gamma.sDriver.WriteLine(indent + "$objKey = $o->" + f.Name + ";");
                 }
                 else 
                 {
@@ -242,11 +241,11 @@ namespace MassSHARD.Model
                 // field's position in any clause.
                 if (n > 0)
                 {
-                    Gamma.sDriver.WriteLine(sec+"$sql .= ','."+style+"($o->" + f.Name + ");");
+                    Gamma.sDriver.WriteLine(indent+"$sql .= ','."+style+"($o->" + f.Name + ");");
                 }
                 else
                 {
-                    Gamma.sDriver.WriteLine(sec + "$sql .= " + style + "($o->" + f.Name + ");");
+                    Gamma.sDriver.WriteLine(indent + "$sql .= " + style + "($o->" + f.Name + ");");
                 }
                 if (f.Properties.Auto)
                 {
