@@ -120,8 +120,7 @@ public class ShardlingParser : Parser {
                 }
                 break;
             default:
-                NoViableAltException nvae = new NoViableAltException("17:1: ttype returns [massType value] : ( 'int' | 'int8' | 'int16' | 'int32' | 'int48' | 'int64' | 'bool' | 'real' | 'key' | 'datetime' | 'string' ( '<' k= INTEGER '>' )? );", 2, 0, input);
-                throw nvae;
+                throw new NoViableAltException("17:1: ttype returns [massType value] : ( 'int' | 'int8' | 'int16' | 'int32' | 'int48' | 'int64' | 'bool' | 'real' | 'key' | 'datetime' | 'string' ( '<' k= INTEGER '>' )? );", 2, 0, input);
             }
             
             switch (alt2) 
@@ -223,7 +222,7 @@ public class ShardlingParser : Parser {
                     	        	Match(input, 20, FOLLOW_20_in_ttype146);
                     	        	// The INTEGER token is captured before Match consumes it,
                     	        	// because LT(1) moves on after the match.
-                    	        	k = (IToken)input.LT(1);
+                    	        	k = input.LT(1);
                     	        	Match(input, INTEGER, FOLLOW_INTEGER_in_ttype150);
                     	        	Match(input, 21, FOLLOW_21_in_ttype152);
                     	        			// INTEGER tokens are digit runs from the lexer, so
@@ -373,7 +372,7 @@ public class ShardlingParser : Parser {
             	PopFollow();
             	// The IDENT token is read before Match so its text is still available after the
             	// token is consumed.
-            	ident = (IToken)input.LT(1);
+            	ident = input.LT(1);
             	Match(input, IDENT, FOLLOW_IDENT_in_field240);
             	// If fprop or ttype failed and recovered, prop or type can be null here.
             	value = new massField(prop, type, ident.Text);
@@ -471,7 +470,7 @@ public class ShardlingParser : Parser {
             // Parser/Shardling.g:58:3: 'table' ident= IDENT '{' fields= fset '}'
             {
             	Match(input, 27, FOLLOW_27_in_table295);
-            	ident = (IToken)input.LT(1);
+            	ident = input.LT(1);
             	Match(input, IDENT, FOLLOW_IDENT_in_table299);
             	Match(input, 28, FOLLOW_28_in_table301);
             	PushFollow(FOLLOW_fset_in_table305);
@@ -506,10 +505,10 @@ public class ShardlingParser : Parser {
             // Parser/Shardling.g:65:3: (tname= IDENT 'with' sharding= IDENT ';' )
             // Parser/Shardling.g:66:3: tname= IDENT 'with' sharding= IDENT ';'
             {
-            	tname = (IToken)input.LT(1);
+            	tname = input.LT(1);
             	Match(input, IDENT, FOLLOW_IDENT_in_gtb329);
             	Match(input, 30, FOLLOW_30_in_gtb331);
-            	sharding = (IToken)input.LT(1);
+            	sharding = input.LT(1);
             	Match(input, IDENT, FOLLOW_IDENT_in_gtb335);
             	Match(input, 26, FOLLOW_26_in_gtb337);
             			// Members are written "TableName with ShardingName;". Both are bare
@@ -541,10 +540,10 @@ public class ShardlingParser : Parser {
             // Parser/Shardling.g:71:3: 'query' tname= IDENT ':' query= STCON ';'
             {
             	Match(input, 31, FOLLOW_31_in_gqry357);
-            	tname = (IToken)input.LT(1);
+            	tname = input.LT(1);
             	Match(input, IDENT, FOLLOW_IDENT_in_gqry361);
             	Match(input, 32, FOLLOW_32_in_gqry363);
-            	query = (IToken)input.LT(1);
+            	query = input.LT(1);
             	// The STCON token's raw text is stored, including whatever delimiters the lexer
             	// keeps.
             	Match(input, STCON, FOLLOW_STCON_in_gqry367);
@@ -581,10 +580,10 @@ public class ShardlingParser : Parser {
             // Parser/Shardling.g:76:3: 'group' gname= IDENT 'on' host= IDENT '{' ( gtb | gqry )* '}'
             {
             	Match(input, 33, FOLLOW_33_in_group389);
-            	gname = (IToken)input.LT(1);
+            	gname = input.LT(1);
             	Match(input, IDENT, FOLLOW_IDENT_in_group393);
             	Match(input, 34, FOLLOW_34_in_group395);
-            	host = (IToken)input.LT(1);
+            	host = input.LT(1);
             	Match(input, IDENT, FOLLOW_IDENT_in_group399);
             			// The group object is created before '{' is matched, so member lists can
             			// be filled inside the loop. After an early error the partly filled group
@@ -717,7 +716,7 @@ public class ShardlingParser : Parser {
             			    // Parser/Shardling.g:89:5: 'name' ident= IDENT ';'
             			    {
             			    	Match(input, 35, FOLLOW_35_in_sys461);
-            			    	ident = (IToken)input.LT(1);
+            			    	ident = input.LT(1);
             			    	Match(input, IDENT, FOLLOW_IDENT_in_sys465);
             			    	Match(input, 26, FOLLOW_26_in_sys467);
             			    			value.Name = ident.Text;
