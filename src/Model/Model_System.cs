@@ -216,16 +216,12 @@ namespace MassSHARD.Model
                     // Deeper indent so the value write lands inside the emitted else block. The
                     // closing brace is emitted after it, when the field is Auto.
                     indent = "\t\t";
-                    // A given Auto primary key is taken from the object as $objKey, as below.
-                    if (f.Properties.Primary) Gamma.sDriver.WriteLine(indent + "$objKey = $o->" + f.Name + ";");
                 }
-                else 
+                if (f.Properties.Primary)
                 {
-                    if (f.Properties.Primary)
-                    {
-                        // A non-Auto primary key is taken from the object unchanged as $objKey.
-                        Gamma.sDriver.WriteLine("\t\t$objKey = $o->" + f.Name + ";");
-                    }
+                    // A primary key given by the object is taken unchanged as $objKey. For an Auto
+                    // one this lands inside the else block emitted above.
+                    Gamma.sDriver.WriteLine("\t\t$objKey = $o->" + f.Name + ";");
                 }
                 // Picks the escaping helper by type: Real uses SECURER, Boolean and integers under
                 // 32 bits use SECUREN, and everything else, including 32-bit and wider integers,
